@@ -10,6 +10,11 @@ namespace protoPostHandle.Tests
         const string Go = "var fileDescriptor0 = []byte{0x1f}\nfunc init() { proto.RegisterFile(\"a.proto\", fileDescriptor0) }\n";
         readonly string dir = Directory.CreateTempSubdirectory().FullName;
 
+        public ProgramTests()
+        {
+            File.WriteAllText(Path("a.pb.go"), Go);
+        }
+
         string Path(string name)
         {
             return System.IO.Path.Combine(dir, name);
@@ -27,7 +32,6 @@ namespace protoPostHandle.Tests
         [Fact]
         public void RenamesEveryDescriptorAndTruncatesOutput()
         {
-            File.WriteAllText(Path("a.pb.go"), Go);
             File.WriteAllText(Path("out.pb.go"), Go + Go + "old tail");
             Run("-src", Path("a.pb.go"), "-descName", "fileDescriptor_a", "-out", Path("out.pb.go"));
             Assert.Equal(Go.Replace("fileDescriptor0", "fileDescriptor_a"), File.ReadAllText(Path("out.pb.go")));
@@ -36,7 +40,6 @@ namespace protoPostHandle.Tests
         [Fact]
         public void ReportsUnknownTokenAndKeepsParsing()
         {
-            File.WriteAllText(Path("a.pb.go"), Go);
             string printed = Run("stray", "-src", Path("a.pb.go"), "-descName", "d", "-out", Path("out.pb.go"));
             Assert.Equal("error param stray" + Environment.NewLine, printed);
             Assert.True(File.Exists(Path("out.pb.go")));
@@ -45,7 +48,6 @@ namespace protoPostHandle.Tests
         [Fact]
         public void LastFlagStopsParsingRepeatedFlagWinsUnsetWritesNothing()
         {
-            File.WriteAllText(Path("a.pb.go"), Go);
             string printed = Run("-src", Path("a.pb.go"), "-descName", "first", "-out", Path("out.pb.go"), "-descName", "second", "-src");
             Assert.Equal("error param -src" + Environment.NewLine, printed);
             Assert.Equal(Go.Replace("fileDescriptor0", "second"), File.ReadAllText(Path("out.pb.go")));
