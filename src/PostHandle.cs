@@ -40,7 +40,7 @@ namespace protoPostHandle
             if (checkValid())
             {
                 string protoPath = ArgsSettings["-src"];
-                string pbSrcName = ArgsSettings["-descName"];
+                string descName = ArgsSettings["-descName"];
                 string outPath = ArgsSettings["-out"];
                 // FileShare.ReadWrite lets the source be read while another process still holds it
                 // open for writing.
@@ -50,7 +50,7 @@ namespace protoPostHandle
                     stream.Close();
                     // Every occurrence is replaced, not only the declaration, so uses of the
                     // descriptor elsewhere in the file are renamed too.
-                    string result = text.Replace("fileDescriptor0", pbSrcName);
+                    string result = text.Replace("fileDescriptor0", descName);
                     // FileMode.Create truncates an existing output file, so a shorter result
                     // leaves no old tail behind.
                     FileStream fs = new FileStream(outPath, FileMode.Create);
