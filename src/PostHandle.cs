@@ -39,12 +39,12 @@ namespace protoPostHandle
             // Nothing is written unless all three settings are non-empty.
             if (checkValid())
             {
-                string protoPath = ArgsSettings["-src"];
+                string srcPath = ArgsSettings["-src"];
                 string descName = ArgsSettings["-descName"];
                 string outPath = ArgsSettings["-out"];
                 // FileShare.ReadWrite lets the source be read while another process still holds it
                 // open for writing.
-                using (var stream = new StreamReader(new FileStream(protoPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite), Encoding.UTF8))
+                using (var stream = new StreamReader(new FileStream(srcPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite), Encoding.UTF8))
                 {
                     string text = stream.ReadToEnd();
                     stream.Close();
